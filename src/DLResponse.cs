@@ -1,0 +1,9 @@
+namespace Agent.DL
+{
+    /// <summary>
+    /// The result of a DAL operation
+    /// </summary>
+    public class DLResponse
+    {
+    }
+}
