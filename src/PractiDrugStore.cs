@@ -72,7 +72,7 @@ LEN(AUSTR)>1 AND LEN(APNCODE)>1 AND (AUSTR = ? OR APNCODE = ?) ";
                 // LEN(APNCODE)>1 filter.
                 cmdInsert.Parameters.AddWithValue("@apncode", (object)Toolkit.Trim(script.Barcode) ?? string.Empty);
 
-                OleDbDataReader dr = cmdInsert.ExecuteReader();
+                using OleDbDataReader dr = cmdInsert.ExecuteReader();
 
                 while (dr.Read())
                 {
@@ -110,8 +110,9 @@ LEN(AUSTR)>1 AND LEN(APNCODE)>1 AND (AUSTR = ? OR APNCODE = ?) ";
             catch (Exception ex)
             {
                 // Query errors are logged and swallowed, so the caller sees null just as for "not
-                // found", and the reader is not closed on this path.
+                // found".
                 logger.Error(ex.Message);
+                md = null;
             }
 
             return md;

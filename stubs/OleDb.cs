@@ -33,9 +33,9 @@ namespace System.Data.OleDb
 
     public class OleDbCommand
     {
-        private readonly SqliteConnection conn;
+        private readonly SqliteCommand cmd;
 
-        internal OleDbCommand(SqliteConnection conn) => this.conn = conn;
+        internal OleDbCommand(SqliteConnection conn) => cmd = conn.CreateCommand();
 
         public string CommandText { get; set; }
 
@@ -44,8 +44,8 @@ namespace System.Data.OleDb
         // Binds the ? markers by position, in the order of the parameters
         public OleDbDataReader ExecuteReader()
         {
-            SqliteCommand cmd = conn.CreateCommand();
             int i = 0;
+            cmd.Parameters.Clear();
             cmd.CommandText = Regex.Replace(CommandText, @"\?", m => "@p" + i++);
             for (i = 0; i < Parameters.Count; i++)
             {
@@ -55,7 +55,7 @@ namespace System.Data.OleDb
         }
     }
 
-    public class OleDbDataReader
+    public class OleDbDataReader : IDisposable
     {
         private readonly SqliteDataReader dr;
 

@@ -8,7 +8,7 @@ public class PractiDrugStoreTests
 {
     const string Drugs = @"CREATE TABLE DRUG(DRUGID INT, CODE, DNAME, STRENGTH, AUSTR, APNCODE);
 INSERT INTO DRUG VALUES (1,'P1','Panadol','500mg','12345','9300001'), (2,'P2',NULL,NULL,'67890','9300002'),
-(3,'P3','X','1','7','9300003'), (4,'P4','Y','1','555','9');";
+(3,'P3','X','1','7','9300003'), (4,'P4','Y','1','555','9'), (NULL,'P5','Z','1','111','93');";
 
     static PractiDrugStore Store(string sql = Drugs)
     {
@@ -67,5 +67,8 @@ INSERT INTO DRUG VALUES (1,'P1','Panadol','500mg','12345','9300001'), (2,'P2',NU
     public void FailingQueryGivesNull()
     {
         Assert.Null(Find("12345", null, "CREATE TABLE OTHER(ID)"));
+        PractiDrugStore store = Store();
+        Assert.Null(store.FindDrug(new Script { AUSTR = "111" }));
+        Assert.NotNull(store.FindDrug(new Script { AUSTR = "12345" }));
     }
 }
