@@ -67,10 +67,10 @@ LEN(AUSTR)>1 AND LEN(APNCODE)>1 AND (AUSTR = ? OR APNCODE = ?) ";
 
                 cmdInsert.CommandText = sql;
                 cmdInsert.Parameters.Clear();
-                cmdInsert.Parameters.AddWithValue("@austr", (object)Toolkit.Trim(script.AUSTR) ?? string.Empty);
+                cmdInsert.Parameters.AddWithValue("@austr", Toolkit.Trim(script.AUSTR) ?? string.Empty);
                 // A null barcode is sent as an empty string, which cannot match because of the
                 // LEN(APNCODE)>1 filter.
-                cmdInsert.Parameters.AddWithValue("@apncode", (object)Toolkit.Trim(script.Barcode) ?? string.Empty);
+                cmdInsert.Parameters.AddWithValue("@apncode", Toolkit.Trim(script.Barcode) ?? string.Empty);
 
                 using OleDbDataReader dr = cmdInsert.ExecuteReader();
 
