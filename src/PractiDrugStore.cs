@@ -104,7 +104,6 @@ LEN(AUSTR)>1 AND LEN(APNCODE)>1 AND (AUSTR = ? OR APNCODE = ?) ";
                     break;
                 }
                 dr.Close();
-                dr.Dispose();
                 cmdInsert.Parameters.Clear();
             }
             catch (Exception ex)
